@@ -43,7 +43,7 @@ namespace FishSpecies
             if (Current.Properties.ContainsKey("email"))
             {
                 string email = WebUtility.UrlEncode((string)Current.Properties["email"]);
-                string url = "https://subscriptions.example/StripePayment/GetSubscriptionStatusByEmail?email=" + email;
+                string url = Config.Servers.Subscriptions + "/StripePayment/GetSubscriptionStatusByEmail?email=" + email;
 
                 using (HttpClient client = new HttpClient())
                 {

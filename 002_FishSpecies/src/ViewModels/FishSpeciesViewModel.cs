@@ -1,5 +1,3 @@
-using FishSpecies.Models;
-
 namespace FishSpecies.ViewModels
 {
     /// <summary>

@@ -1,8 +1,5 @@
 using FishSpecies.Translations;
 using Xamarin.Forms;
-using FishSpecies.Services;
-using FishSpecies.Models;
-using FishSpecies.Services.Umbraco;
 using FishSpecies.Config;
 
 

@@ -30,7 +30,7 @@ namespace FishSpecies.Views
                 string SpeciesName = WebUtility.UrlEncode(FishSpeciesPage.userSelectedFish);
                 string userLang = WebUtility.UrlEncode(TranslationManager.currentLang);
 
-                string url = "https://fishapi.example/Fish/FindFishSpeciesDataByName?speciesName=" + SpeciesName + "&language=" + userLang;
+                string url = Config.Servers.FishApi + "/Fish/FindFishSpeciesDataByName?speciesName=" + SpeciesName + "&language=" + userLang;
                 HttpResponseMessage responseFishSpeciesData; 
                 
                 // One HttpClient is shared by all page instances instead of one per request.
@@ -46,7 +46,7 @@ namespace FishSpecies.Views
                     var deserializeFishSpeciesContent = JsonConvert.DeserializeObject<List<string>>(content);                   
                     // Image URL uses the encoded name and no language, so the photo is the same in
                     // every language.
-                    ImageControl.Source = ImageSource.FromUri(new Uri("https://fishapi.example/Fish/FindFishImageBySpeciesName?speciesName=" + SpeciesName ));
+                    ImageControl.Source = ImageSource.FromUri(new Uri(Config.Servers.FishApi + "/Fish/FindFishImageBySpeciesName?speciesName=" + SpeciesName ));
                     FishTitleLabel.Text = deserializeFishSpeciesContent[0];
                     FishMealsLabel.Text = replaceAsteriskWithBulletPoint(deserializeFishSpeciesContent[1]);
                     

@@ -173,7 +173,7 @@ namespace FishSpecies.Views
             HttpClient uploadClient = new HttpClient();
             // Recognition always asks for English names; these names then serve as keys for the
             // localized lookups.
-            string url = $"https://fishapi.example/Fish/FindFishSpeciesName?language={TranslationManager.English}";
+            string url = $"{Config.Servers.FishApi}/Fish/FindFishSpeciesName?language={TranslationManager.English}";
             var content = new MultipartFormDataContent();
             var fileContent = new ByteArrayContent(imageBytes);
             fileContent.Headers.ContentType = new MediaTypeHeaderValue(mimeType);
@@ -202,7 +202,7 @@ namespace FishSpecies.Views
                     // "+".
                     SpeciesName = WebUtility.UrlEncode(fishName);
                     currentLanguage = WebUtility.UrlEncode(TranslationManager.currentLang);
-                    responseMessage = await client.GetAsync($"https://fishapi.example/Fish/FindFishSpeciesDataByName?speciesName={SpeciesName}&language={currentLanguage}");
+                    responseMessage = await client.GetAsync($"{Config.Servers.FishApi}/Fish/FindFishSpeciesDataByName?speciesName={SpeciesName}&language={currentLanguage}");
 
                     if (responseMessage.IsSuccessStatusCode)
                     {
@@ -212,7 +212,7 @@ namespace FishSpecies.Views
                         FishItems.Add(new FishItem
                         {
                             OriginalFishName = fishName,
-                            ImageSource = ImageSource.FromUri(new Uri($"https://fishapi.example/Fish/FindFishImageBySpeciesName?speciesName={SpeciesName}")),
+                            ImageSource = ImageSource.FromUri(new Uri($"{Config.Servers.FishApi}/Fish/FindFishImageBySpeciesName?speciesName={SpeciesName}")),
                             Title = $"{iteration}. {fish_data_by_name[0]}"
                         });
                         iteration++;

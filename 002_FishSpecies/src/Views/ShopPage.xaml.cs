@@ -33,7 +33,7 @@ namespace FishSpecies.Views
             string escapedTitle="";
             try
             {
-                response = await client.GetAsync("https://fishshop.example/Shop/GetFishShopItems?language=" + language);
+                response = await client.GetAsync(Config.Servers.FishShop + "/Shop/GetFishShopItems?language=" + language);
                 if (!response.IsSuccessStatusCode)
                     await DisplayAlert("Error", "API Error", "OK");
                 var contents = await response.Content.ReadAsStringAsync();
@@ -47,7 +47,7 @@ namespace FishSpecies.Views
                     escapedTitle = WebUtility.UrlEncode(shopItem.Title);
                     ShopItems.Add(new ShopItem
                     {
-                        ImageSource = ImageSource.FromUri(new Uri("https://fishshop.example/Shop/GetFishShopPhoto?shopName=" + escapedTitle)),
+                        ImageSource = ImageSource.FromUri(new Uri(Config.Servers.FishShop + "/Shop/GetFishShopPhoto?shopName=" + escapedTitle)),
                         Title = shopItem.Title,
                         Description = shopItem.Description,
                         URL= shopItem.URL

@@ -39,7 +39,7 @@ namespace FishSpecies.Views
         {
             try
             {
-                var stripeUrl = await client.GetStringAsync("https://payments.example/StripePayment/GetStripePaymentLink");
+                var stripeUrl = await client.GetStringAsync(Config.Servers.Payments + "/StripePayment/GetStripePaymentLink");
 
                 await Launcher.OpenAsync(new Uri(stripeUrl));
             }
@@ -50,7 +50,7 @@ namespace FishSpecies.Views
         {
             try
             {
-                var stripeUrl = await client.GetStringAsync("https://payments.example/StripePayment/GetStripeLifeTimePaymentLink");
+                var stripeUrl = await client.GetStringAsync(Config.Servers.Payments + "/StripePayment/GetStripeLifeTimePaymentLink");
 
                 await Launcher.OpenAsync(new Uri(stripeUrl));
             }
@@ -61,7 +61,7 @@ namespace FishSpecies.Views
         private async void OnActivateSubscriptionButtonClicked(object sender, EventArgs e)
         {
             var email = WebUtility.UrlEncode(EmailEntryLabel.Text);
-            var url = "https://payments.example/StripePayment/GetSubscriptionStatusByEmail?email=" + email;
+            var url = Config.Servers.Payments + "/StripePayment/GetSubscriptionStatusByEmail?email=" + email;
 
             using (var client = new HttpClient())
             {
