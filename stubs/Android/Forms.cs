@@ -63,13 +63,31 @@ namespace Xamarin.Forms
 
         public Ticker CreateTicker() => throw new NotSupportedException("The stand-in phone draws no animations.");
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("The stand-in phone has no isolated storage.");
+        public IIsolatedStorageFile GetUserStoreForApplication() => new IsolatedStorage();
 
         public void OpenUriAction(Uri uri) => throw new NotSupportedException("The app opens addresses through Xamarin.Essentials' Launcher.");
 
         public void QuitApplication()
         {
         }
+    }
+
+    // The app's private storage: a folder in the machine's temporary folder.
+    class IsolatedStorage : IIsolatedStorageFile
+    {
+        static string Full(string path) => System.IO.Path.Combine(System.IO.Path.GetTempPath(), "FishSpecies", path);
+
+        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult((DateTimeOffset)File.GetLastWriteTime(Full(path)));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
     }
 
     class SystemResourcesProvider : ISystemResourcesProvider

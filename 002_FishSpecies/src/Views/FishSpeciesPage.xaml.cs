@@ -173,7 +173,7 @@ namespace FishSpecies.Views
             HttpClient uploadClient = new HttpClient();
             // Recognition always asks for English names; these names then serve as keys for the
             // localized lookups.
-            string url = $"{Config.Servers.FishApi}/Fish/FindFishSpeciesName?language={TranslationManager.English}";
+            string url = $"{Config.Servers.FishApi}/Fish/FindFishSpeciesName?language=English";
             var content = new MultipartFormDataContent();
             var fileContent = new ByteArrayContent(imageBytes);
             fileContent.Headers.ContentType = new MediaTypeHeaderValue(mimeType);
