@@ -53,6 +53,8 @@ namespace Xamarin.Forms.Platform.Android
                 return;
             shown?.SendDisappearing();
             shown = CurrentPage;
+            // As a renderer does: the page's alerts wait until then.
+            shown.IsPlatformEnabled = true;
             shown.SendAppearing();
         }
 
@@ -93,7 +95,7 @@ namespace Xamarin.Forms.Platform.Android
                     : element is Image ? $"(image {text})"
                     : text);
             if (Alert != null)
-                lines.Add($"! {Alert.Title} {Alert.Message} [{Alert.Accept}]" + (Alert.Cancel == null ? "" : $" [{Alert.Cancel}]"));
+                lines.Add($"! {Alert.Title} {Alert.Message}" + (Alert.Accept == null ? "" : $" [{Alert.Accept}]") + (Alert.Cancel == null ? "" : $" [{Alert.Cancel}]"));
             return string.Join("\n", lines);
         }
     }

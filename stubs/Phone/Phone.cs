@@ -34,7 +34,7 @@ namespace Phone
             return activity.Screen();
         }
 
-        // Carries out one typed line; returns the screen once the app is idle.
+        // Carries out one typed line (an empty one only looks); returns the screen once the app is idle.
         public static string Command(string line)
         {
             string[] words = line.Split(' ', 2);
@@ -42,6 +42,7 @@ namespace Phone
             string said = words[0] == "tap" ? Tap(rest)
                 : words[0] == "type" ? Type(rest)
                 : words[0] == "back" ? Back()
+                : words[0] == "" ? null
                 : "Commands: tap TEXT, type PLACEHOLDER VALUE, back, quit";
             UiThread.Current.RunUntilIdle();
             return (said == null ? "" : said + "\n") + activity.Screen();
