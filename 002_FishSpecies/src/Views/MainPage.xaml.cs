@@ -55,8 +55,8 @@ namespace FishSpecies.Views
         {
             // The cast throws if the "FreeTrialEndDate" property is missing or holds a
             // non-DateTime, so that key must be stored before this page is constructed. Both sides
-            // are compared in UTC.
-            if (DateTime.Now.ToUniversalTime() > (DateTime)Application.Current.Properties["FreeTrialEndDate"])
+            // are compared in local time, in which App stores the end date.
+            if (DateTime.Now > (DateTime)Application.Current.Properties["FreeTrialEndDate"])
             {
                 // This only ever sets the flag to true; nothing on this page clears it, so a later
                 // extension of the trial date is not picked up here.
@@ -67,15 +67,6 @@ namespace FishSpecies.Views
             {
                 FreeTrialEndedLabel.IsVisible = false;
             }
-        }
-
-        protected override void OnDisappearing()
-        {
-            base.OnDisappearing();
-            // The subscription is removed whenever the page disappears, including when another
-            // page is pushed over it, and it is only added in the constructor. After returning to
-            // this page, status updates no longer reach the label.
-            MessagingCenter.Unsubscribe<App, bool>(this, "SubscriptionStatusUpdated");
         }
 
         private async void TakePicture(System.Object sender, EventArgs e)
