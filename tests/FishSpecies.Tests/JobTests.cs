@@ -44,6 +44,8 @@ namespace FishSpecies.Tests
             Assert.StartsWith("==  ==", screen);
             Do("tap OK");
             Assert.Contains("FREE TRIAL HAS ENDED [OK]", Do("tap Select Image"));
+            Do("tap OK");
+            Assert.Contains("\n0 hours of free trial left.\n", Do("tap Subscription"));
         }
 
         [Fact]
@@ -141,6 +143,11 @@ namespace FishSpecies.Tests
 
             Assert.DoesNotContain("FREE TRIAL HAS ENDED", Start(kept));
             Assert.Equal("== Go Back ==", Do("tap Take Picture", ""));
+            Do("back");
+            string screen = Do("tap Subscription");
+            Assert.Contains("Thanks for\nsubscribing!", screen);
+            Assert.Contains("<E-mail: lifetime@fish.example>", screen);
+            Assert.DoesNotContain("hours of free trial left", screen);
         }
     }
 }
