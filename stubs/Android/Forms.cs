@@ -3,11 +3,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net.Http;
 using System.Reflection;
 using System.Runtime.Serialization;
-using System.Security.Cryptography;
-using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.OS;
@@ -27,6 +24,7 @@ namespace Xamarin.Forms
         }
     }
 
+    // What the app does not use on this stand-in throws NotSupportedException.
     class PlatformServices : IPlatformServices
     {
         public bool IsInvokeRequired => Thread.CurrentThread != UiThread.Current.Thread;
@@ -37,57 +35,45 @@ namespace Xamarin.Forms
 
         public void BeginInvokeOnMainThread(Action action) => UiThread.Current.Post(_ => action(), null);
 
-        public void StartTimer(TimeSpan interval, Func<bool> callback)
-        {
-            Timer timer = null;
-            timer = new Timer(_ => BeginInvokeOnMainThread(() =>
-            {
-                if (!callback())
-                    timer.Dispose();
-            }), null, interval, interval);
-        }
-
         public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
-
-        public string GetHash(string input) => Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(input)));
-
-        public string GetMD5Hash(string input) => Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(input)));
 
         public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => 14;
 
-        public Color GetNamedColor(string name) => Color.Default;
-
-        public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => new HttpClient().GetStreamAsync(uri, cancellationToken);
-
-        public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest();
-
-        public Ticker CreateTicker() => throw new NotSupportedException("The stand-in phone draws no animations.");
+        public Color GetNamedColor(string name) => throw new NotSupportedException();
 
         public IIsolatedStorageFile GetUserStoreForApplication() => new IsolatedStorage();
 
-        public void OpenUriAction(Uri uri) => throw new NotSupportedException("The app opens addresses through Xamarin.Essentials' Launcher.");
+        public void StartTimer(TimeSpan interval, Func<bool> callback) => throw new NotSupportedException();
 
-        public void QuitApplication()
-        {
-        }
+        public string GetHash(string input) => throw new NotSupportedException();
+
+        public string GetMD5Hash(string input) => throw new NotSupportedException();
+
+        public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw new NotSupportedException();
+
+        public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => throw new NotSupportedException();
+
+        public Ticker CreateTicker() => throw new NotSupportedException();
+
+        public void OpenUriAction(Uri uri) => throw new NotSupportedException();
+
+        public void QuitApplication() => throw new NotSupportedException();
     }
 
-    // The app's private storage: a folder in the machine's temporary folder.
+    // Image sources ask for it when first used; nothing is kept in it.
     class IsolatedStorage : IIsolatedStorageFile
     {
-        static string Full(string path) => System.IO.Path.Combine(System.IO.Path.GetTempPath(), "FishSpecies", path);
+        public Task CreateDirectoryAsync(string path) => Task.CompletedTask;
 
-        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(true);
 
-        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+        public Task<bool> GetFileExistsAsync(string path) => throw new NotSupportedException();
 
-        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => throw new NotSupportedException();
 
-        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult((DateTimeOffset)File.GetLastWriteTime(Full(path)));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => throw new NotSupportedException();
 
-        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
-
-        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => throw new NotSupportedException();
     }
 
     class SystemResourcesProvider : ISystemResourcesProvider

@@ -30,22 +30,6 @@ namespace Xamarin.Forms.Platform.Android
 
         public override void Post(SendOrPostCallback d, object state) => queue.Add((d, state));
 
-        public override void Send(SendOrPostCallback d, object state)
-        {
-            if (Thread.CurrentThread == Thread)
-            {
-                d(state);
-                return;
-            }
-            using (var done = new ManualResetEventSlim())
-            {
-                Post(_ => { try { d(state); } finally { done.Set(); } }, null);
-                done.Wait();
-            }
-        }
-
-        public override SynchronizationContext CreateCopy() => this;
-
         // Called for each async void method that starts and ends on this thread (the app's handlers).
         public override void OperationStarted() => Interlocked.Increment(ref operations);
 

@@ -55,7 +55,8 @@ namespace Phone
                 activity.AnswerAlert(text == activity.Alert.Accept);
                 return null;
             }
-            Element element = activity.Shown().FirstOrDefault(shown => shown.Text == text).Element;
+            // Spaces around a text are not seen on the screen.
+            Element element = activity.Shown().FirstOrDefault(shown => shown.Text.Trim() == text.Trim()).Element;
             if (element == null)
                 return "Nothing on the screen shows " + text;
             if (element is Button button)
