@@ -32,9 +32,10 @@ namespace Android.Runtime
     [AttributeUsage(AttributeTargets.Assembly)]
     public sealed class ResourceDesignerAttribute : Attribute
     {
-        public ResourceDesignerAttribute(string fullName) => FullName = fullName;
+        public ResourceDesignerAttribute(string fullName)
+        {
+        }
 
-        public string FullName { get; }
         public bool IsApplication { get; set; }
     }
 }

@@ -21,7 +21,7 @@ namespace Plugin.Media
 
         public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options) => Ask("Camera: path of the photo taken (empty to cancel):");
 
-        public Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null) => Ask("Gallery: path of the photo picked (empty to cancel):");
+        public Task<MediaFile> PickPhotoAsync(PickMediaOptions options) => Ask("Gallery: path of the photo picked (empty to cancel):");
 
         // Completes on another thread, as the device's picker does.
         static Task<MediaFile> Ask(string question) => Task.Run(() =>
