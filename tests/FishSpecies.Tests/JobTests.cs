@@ -60,6 +60,14 @@ namespace FishSpecies.Tests
             Assert.StartsWith("== :( ==", screen);
             Assert.Contains("1. Līdaka\n", screen);
             Assert.Contains("2. Plaudis", screen);
+            Do("back");
+            Offline(() =>
+            {
+                // Without a connection, neither a picture nor a picked photo ends the app.
+                Assert.StartsWith("== :( ==", Do("tap Nofotogrāfēt", Photo("pike.jpg")));
+                Do("back");
+                Assert.StartsWith("== :( ==", Do("tap Izvēlies attēlu", Photo("pike.jpg")));
+            });
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using FishSpecies.Translations;
 using FishSpecies.Views;
+using Microsoft.AspNetCore.Builder;
 using Xamarin.Forms;
 using Xunit;
 
@@ -16,12 +17,30 @@ namespace FishSpecies.Tests
     static class Session
     {
         static readonly string folder = Directory.CreateTempSubdirectory("fishspecies").FullName;
+        static WebApplication server = Serve("http://127.0.0.1:0");
 
-        static Session()
+        static Session() => Environment.SetEnvironmentVariable("FISHSPECIES_SERVER", server.Urls.First());
+
+        static WebApplication Serve(string url)
         {
-            var server = FishApiServer.Server.Create(new[] { "--data", "data.json", "--urls", "http://127.0.0.1:0", "--Logging:LogLevel:Default=Warning" });
-            server.StartAsync().Wait();
-            Environment.SetEnvironmentVariable("FISHSPECIES_SERVER", server.Urls.First());
+            var started = FishApiServer.Server.Create(new[] { "--data", "data.json", "--urls", url, "--Logging:LogLevel:Default=Warning" });
+            started.StartAsync().Wait();
+            return started;
+        }
+
+        // The phone has no connection while the action runs.
+        public static void Offline(Action action)
+        {
+            string url = server.Urls.First();
+            server.DisposeAsync().AsTask().Wait();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                server = Serve(url);
+            }
         }
 
         // A new install, or one that kept these properties; what a new process would reset is reset.

@@ -77,7 +77,17 @@ namespace FishSpecies.Views
                         return;
                     }
 
-                    HttpResponseMessage response = await getFishSpeciesNameResponse(memoryStream.ToArray(), selectImageFormat, selectedImage);
+                    HttpResponseMessage response;
+                    try
+                    {
+                        response = await getFishSpeciesNameResponse(memoryStream.ToArray(), selectImageFormat, selectedImage);
+                    }
+                    catch (Exception)
+                    {
+                        // No connection: shown as a failed recognition.
+                        setBadApiResponseDescriptionValues();
+                        return;
+                    }
 
                     if (response.IsSuccessStatusCode)
                     {
@@ -116,7 +126,17 @@ namespace FishSpecies.Views
                         return;
                     }
 
-                    HttpResponseMessage response = await getFishSpeciesNameResponse(memoryStream.ToArray(), selectImageFormat, selectedImage);
+                    HttpResponseMessage response;
+                    try
+                    {
+                        response = await getFishSpeciesNameResponse(memoryStream.ToArray(), selectImageFormat, selectedImage);
+                    }
+                    catch (Exception)
+                    {
+                        // No connection: shown as a failed recognition.
+                        setBadApiResponseDescriptionValues();
+                        return;
+                    }
 
                     if (response.IsSuccessStatusCode)
                     {
@@ -170,15 +190,16 @@ namespace FishSpecies.Views
 
         private async Task<HttpResponseMessage> getFishSpeciesNameResponse(byte[] imageBytes, string mimeType, MediaFile selectedImage)
         {
-            HttpClient uploadClient = new HttpClient();
             // Recognition always asks for English names; these names then serve as keys for the
             // localized lookups.
             string url = $"{Config.Servers.FishApi}/Fish/FindFishSpeciesName?language=English";
-            var content = new MultipartFormDataContent();
-            var fileContent = new ByteArrayContent(imageBytes);
-            fileContent.Headers.ContentType = new MediaTypeHeaderValue(mimeType);
-            content.Add(fileContent, "file", selectedImage.Path);
-            return await uploadClient.PostAsync(url, content);
+            using (var content = new MultipartFormDataContent())
+            {
+                var fileContent = new ByteArrayContent(imageBytes);
+                fileContent.Headers.ContentType = new MediaTypeHeaderValue(mimeType);
+                content.Add(fileContent, "file", selectedImage.Path);
+                return await client.PostAsync(url, content);
+            }
         }
 
         private async Task setCorrectApiResponseDescriptionValues(HttpResponseMessage apiResponse)
@@ -227,6 +248,8 @@ namespace FishSpecies.Views
             }
             catch (Exception)
             {
+                // A lookup that fails without a response ends the list, shown as a failed lookup.
+                setBadApiResponseDescriptionValues();
             }
 
         }
