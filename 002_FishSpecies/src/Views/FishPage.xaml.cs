@@ -41,8 +41,7 @@ namespace FishSpecies.Views
                     
                     var content = await responseFishSpeciesData.Content.ReadAsStringAsync();
                     // Body is a JSON array of strings: index 0 is the display name, index 1 the
-                    // meal text; fewer than two entries throws and the labels keep their previous
-                    // text.
+                    // meal text; fewer than two entries throws and the sad face is shown.
                     var deserializeFishSpeciesContent = JsonConvert.DeserializeObject<List<string>>(content);                   
                     // Image URL uses the encoded name and no language, so the photo is the same in
                     // every language.
@@ -53,15 +52,13 @@ namespace FishSpecies.Views
                 }
                 else
                 {
-                    // Only a non-success status shows the sad face; network or parse exceptions
-                    // are caught below and leave the labels unchanged.
                     setBadApiResponseDescriptionValues();
                 }
             }
-            catch (Exception e) { }
+            catch (Exception) { setBadApiResponseDescriptionValues(); } // A network or parse failure shows the sad face too.
         }
 
-        private void setBadApiResponseDescriptionValues() //Fish page Description is set to default values when the api responds with a non sucessful status code
+        private void setBadApiResponseDescriptionValues() //Fish page Description is set to default values when the api responds with a non sucessful status code or fails
         {
             FishTitleLabel.Text = ":(";
             FishMealsLabel.Text = "";

@@ -35,7 +35,10 @@ namespace FishSpecies.Views
             {
                 response = await client.GetAsync(Config.Servers.FishShop + "/Shop/GetFishShopItems?language=" + language);
                 if (!response.IsSuccessStatusCode)
+                {
                     await DisplayAlert("Error", "API Error", "OK");
+                    return;
+                }
                 var contents = await response.Content.ReadAsStringAsync();
 
                 var shopItems = JsonConvert.DeserializeObject<List<ShopItem>>(contents);
@@ -53,7 +56,7 @@ namespace FishSpecies.Views
                         URL= shopItem.URL
                     }) ;
                 }
-            } catch (Exception){ }
+            } catch (Exception){ await DisplayAlert("Error", "API Error", "OK"); }
         }
         private async void OnSelectedShopButtonClicked(object sender, EventArgs e)
         {
