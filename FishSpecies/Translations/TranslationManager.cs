@@ -6,7 +6,7 @@ namespace FishSpecies.Translations
     public static class TranslationManager
     {
         /// <summary>
-        /// Selects which table getUserSelectedLanguageDictionaryKey returns; it must hold one of
+        /// Selects which table getUserSelectedLanguageDictionary returns; it must hold one of
         /// the four exact names matched there, compared case-sensitively, or English is used.
         /// </summary>
         public static string currentLang = "English";
@@ -223,7 +223,7 @@ namespace FishSpecies.Translations
         /// entries alters that language for the whole app. An unknown, empty or differently cased
         /// name, or null, falls through to the default branch and returns English.
         /// </summary>
-        public static Dictionary<string, string> getUserSelectedLanguageDictionaryKey()
+        public static Dictionary<string, string> getUserSelectedLanguageDictionary()
         {
             // This new dictionary is never returned: every case replaces it, and the default
             // returns directly.

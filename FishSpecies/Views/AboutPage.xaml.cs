@@ -23,7 +23,7 @@ namespace FishSpecies.Views
         {
             // The dictionary's keys must match the x:Name of each label; a missing key throws
             // KeyNotFoundException from the indexer, so the page fails to construct.
-            Dictionary<string, string> translationDictionary = TranslationManager.getUserSelectedLanguageDictionaryKey();
+            Dictionary<string, string> translationDictionary = TranslationManager.getUserSelectedLanguageDictionary();
 
              // Overwrites the English text set in the XAML.
              this.WhatLabel.Text = translationDictionary["WhatLabel"];

@@ -120,7 +120,7 @@ namespace FishSpecies.Views
 
         private void switchToUserSelectedLanguage()
         {
-            var userLang = TranslationManager.getUserSelectedLanguageDictionaryKey();
+            var userLang = TranslationManager.getUserSelectedLanguageDictionary();
 
             SubscriptionLabel.Text = userLang["SubscriptionLabel"];
             TrialDaysLabel.Text = userLang["TrialDaysLabel"];

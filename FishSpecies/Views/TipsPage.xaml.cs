@@ -30,7 +30,7 @@ namespace FishSpecies.Views
         {
             // Read once per page construction, so a language change shows only on a newly created
             // page.
-            var translationForSelectedLanguage = TranslationManager.getUserSelectedLanguageDictionaryKey();
+            var translationForSelectedLanguage = TranslationManager.getUserSelectedLanguageDictionary();
 
             // Each key must exist in the returned dictionary; a missing key makes the indexer
             // throw and the page fails to construct. These assignments replace the English text

@@ -22,9 +22,9 @@ namespace FishSpecies.Tests
             try
             {
                 TranslationManager.currentLang = "latvian";
-                Assert.Same(TranslationManager.English, TranslationManager.getUserSelectedLanguageDictionaryKey());
+                Assert.Same(TranslationManager.English, TranslationManager.getUserSelectedLanguageDictionary());
                 TranslationManager.currentLang = "Latvian";
-                Assert.Same(TranslationManager.Latvian, TranslationManager.getUserSelectedLanguageDictionaryKey());
+                Assert.Same(TranslationManager.Latvian, TranslationManager.getUserSelectedLanguageDictionary());
             }
             finally
             {
