@@ -225,9 +225,7 @@ namespace FishSpecies.Translations
         /// </summary>
         public static Dictionary<string, string> getUserSelectedLanguageDictionary()
         {
-            // This new dictionary is never returned: every case replaces it, and the default
-            // returns directly.
-            Dictionary<string, string> dictionary = new Dictionary<string, string>();
+            Dictionary<string, string> dictionary;
             switch(currentLang)
             {
                 case "English":

@@ -31,12 +31,10 @@ namespace FishSpecies.Views
                 string userLang = WebUtility.UrlEncode(TranslationManager.currentLang);
 
                 string url = Config.Servers.FishApi + "/Fish/FindFishSpeciesDataByName?speciesName=" + SpeciesName + "&language=" + userLang;
-                HttpResponseMessage responseFishSpeciesData; 
-                
                 // One HttpClient is shared by all page instances instead of one per request.
-                bool isResponseFishSpeciesDataSuccsessful = (responseFishSpeciesData = await client.GetAsync(url)).IsSuccessStatusCode;
+                HttpResponseMessage responseFishSpeciesData = await client.GetAsync(url);
                 
-                if (isResponseFishSpeciesDataSuccsessful)
+                if (responseFishSpeciesData.IsSuccessStatusCode)
                 {
                     
                     var content = await responseFishSpeciesData.Content.ReadAsStringAsync();

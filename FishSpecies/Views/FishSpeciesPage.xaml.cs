@@ -158,7 +158,7 @@ namespace FishSpecies.Views
                 // Set before navigating so the detail page finds the unencoded name when it loads.
                 userSelectedFish = FishItem.OriginalFishName;
 
-                await Shell.Current.GoToAsync($"FishPage"); // Šo  tiek izmantots pārvirzīšanās uz cita veida lapu 
+                await Shell.Current.GoToAsync("FishPage"); // Šo  tiek izmantots pārvirzīšanās uz cita veida lapu 
             }
         }
 
@@ -211,7 +211,7 @@ namespace FishSpecies.Views
 
             string SpeciesName = "";
             string currentLanguage = "";
-            HttpResponseMessage responseMessage = new HttpResponseMessage();
+            HttpResponseMessage responseMessage;
             try
             {
                 // Counts only candidates whose lookup succeeded, so titles stay "1.", "2.", "3."

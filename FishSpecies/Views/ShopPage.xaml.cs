@@ -29,7 +29,7 @@ namespace FishSpecies.Views
         private async Task populateShopItems()
         {
             string language = WebUtility.UrlEncode(TranslationManager.currentLang);
-            HttpResponseMessage response = new HttpResponseMessage();
+            HttpResponseMessage response;
             string escapedTitle="";
             try
             {
