@@ -6,8 +6,8 @@ using static FishSpecies.Tests.Session;
 
 namespace FishSpecies.Tests
 {
-    // One test a job, driven by the taps a user types on the stand-in phone.
-    public class JobTests
+    // What each screen does, driven by the taps a user types on the stand-in phone.
+    public class ScreenTests
     {
         [Fact]
         public void StartShowsTheMainPageInEnglishAndKeepsATrialOfSevenDays()
